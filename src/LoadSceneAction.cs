@@ -1,0 +1,70 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// Loads a named scene after destroying the current playroom, and stops once the active scene
+/// changes.
+/// </summary>
+public class LoadSceneAction : AbstractAction
+{
+    // ========= CONSTRUCTORS =========
+
+    public LoadSceneAction()
+    {
+
+    }
+
+    // ========= PRIVATE / PROTECTED PROPERTIES =========
+
+    private GameManager _gameManager;
+    private string _sceneName;
+    private string _currentSceneName;
+
+    // ========= PROTECTED METHODS =========
+    protected override void OnStart()
+    {
+        // get current scene
+        Scene currentScene = SceneManager.GetActiveScene();
+        // Recorded before LoadScene so OnFixedUpdate can tell when the switch has happened.
+        _currentSceneName = currentScene.name;
+
+        // destroy current playroom
+        if (_gameManager.currentPlayroom) {
+            _gameManager.currentPlayroom.Destroy();
+        }
+
+        // load the requested scene
+        SceneManager.LoadScene(_sceneName);
+    }
+
+    /// <summary>
+    /// Unlike LoadNextLevelAction, this does not set currentPlayroom after the load.
+    /// </summary>
+    protected override void OnFixedUpdate()
+    {
+        Scene currentScene = SceneManager.GetActiveScene();
+        string currentName = currentScene.name;
+
+        if (currentName != _currentSceneName) {
+            // reset cardboard position
+            GvrCardboardHelpers.Recenter();
+
+            Stop();
+        }
+    }
+
+    protected override void OnDestroy()
+    {
+        _gameManager = null;
+    }
+
+    // ========= PUBLIC / STATIC METHODS =========
+    public static LoadSceneAction Create(GameManager gameManager, string sceneName)
+    {
+        LoadSceneAction instance = new LoadSceneAction();
+        instance._gameManager = gameManager;
+        instance._sceneName = sceneName;
+
+        return instance;
+    }
+}
