@@ -219,6 +219,11 @@ public class AbstractPlayerAnimator : MonoBehaviour, IStateManager
 		_currentPlayerAnimatorState.FixedUpdate();
 	}
 
+	private void OnDestroy()
+	{
+		Destroy();
+	}
+
 	public virtual void Destroy()
 	{
 		// Destroys every registered state, not only the current one; the dictionary itself keeps

@@ -43,6 +43,15 @@ public class AbstractPlayerController: MonoBehaviour, IStateManager, IEventHandl
 		InitStateMachine();
 	}
 	
+	/// <summary>
+	/// Enters the start state once every Awake has run, so the animator added after the controller
+	/// exists.
+	/// </summary>
+	public virtual void Start()
+	{
+		SetState(_startStateType);
+	}
+
 	protected virtual void SetControllerType()
 	{
 	}

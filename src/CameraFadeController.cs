@@ -1,0 +1,58 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// A fade level, 1 black and 0 clear, that fadeIn moves to 0 and fadeOut to 1 over fadeTime
+/// seconds of game time. isFading is true while the level moves. Starts black.
+/// </summary>
+public class CameraFadeController : MonoBehaviour
+{
+	public float fadeTime = 1f;
+	public float fadeLevel = 1f;
+	/// <summary>
+	/// Optional; shown while the level is above 0.
+	/// </summary>
+	public RawImage fadeImage;
+
+	private float targetLevel;
+
+	public bool isFading
+	{
+		get {return fadeLevel != targetLevel;}
+	}
+
+	private void Awake()
+	{
+		targetLevel = fadeLevel;
+		ShowLevel();
+	}
+
+	private void Update()
+	{
+		if(!isFading)
+		{
+			return;
+		}
+		float step = fadeTime > 0 ? Time.deltaTime / fadeTime : 1f;
+		fadeLevel = Mathf.MoveTowards(fadeLevel, targetLevel, step);
+		ShowLevel();
+	}
+
+	public void fadeIn()
+	{
+		targetLevel = 0;
+	}
+
+	public void fadeOut()
+	{
+		targetLevel = 1;
+	}
+
+	private void ShowLevel()
+	{
+		if(fadeImage != null)
+		{
+			fadeImage.enabled = fadeLevel > 0;
+		}
+	}
+}

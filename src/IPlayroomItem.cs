@@ -1,0 +1,5 @@
+public interface IPlayroomItem
+{
+	PlayroomItemType PlayroomItemType {get;}
+	void Destroy();
+}

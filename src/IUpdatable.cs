@@ -1,0 +1,5 @@
+public interface IUpdatable
+{
+	void Update();
+	void FixedUpdate();
+}

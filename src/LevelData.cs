@@ -1,0 +1,8 @@
+[System.Serializable]
+public class LevelData
+{
+	public string title;
+	public string sceneName;
+	public int lastScore;
+	public int hiscore;
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Chosen in the inspector. None adds no animator.
+/// </summary>
+public enum PlayerAnimatorType
+{
+	None,
+	Avatar,
+	FirstPerson,
+	Vehicle
+}

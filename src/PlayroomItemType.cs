@@ -1,0 +1,6 @@
+public enum PlayroomItemType
+{
+	DEFAULT,
+	ROOM,
+	PLAYER_CONTAINER
+}

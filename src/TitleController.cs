@@ -1,0 +1,22 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// The level title card's text.
+/// </summary>
+public class TitleController : MonoBehaviour
+{
+	public Text text;
+
+	public void SetText(string value)
+	{
+		if(text == null)
+		{
+			text = GetComponentInChildren<Text>();
+		}
+		if(text != null)
+		{
+			text.text = value;
+		}
+	}
+}
