@@ -28,6 +28,7 @@ public static class Scenes
 		Host.RegisterScene("level_1", BuildLevel1);
 		Host.RegisterScene("level_2", BuildLevel2);
 		Host.RegisterScene("level_3", BuildLevel3);
+		Host.RegisterScene("level_4", BuildLevel1);
 		Host.RegisterScene("level_results", delegate { Screen<MenuResult>("Untagged", "Results"); });
 		Host.RegisterScene("level_fail", delegate { Screen<MenuGameOverController>("Untagged", "GameOver"); });
 		UnityEngine.SceneManagement.SceneManager.LoadScene("boot");
@@ -40,7 +41,11 @@ public static class Scenes
 		player.tag = "Character";
 		player.AddComponent<SphereCollider>().radius = 0.5f;
 		player.AddComponent<Rigidbody>();
-		GameObject head = Make("Head", player, new Vector3(0, 0.5f, 0));
+		// The player faces -z, where it throws; recentering sets the head's local rotation back
+		// to identity, so its pivot turns it that way.
+		GameObject pivot = Make("HeadPivot", player, new Vector3(0, 0.5f, 0));
+		pivot.transform.rotation = Quaternion.Euler(0, 180, 0);
+		GameObject head = Make("Head", pivot, Vector3.zero);
 		head.tag = "MainCamera";
 		head.AddComponent<Camera>();
 		GameObject aim = Make("Aim", player, new Vector3(0, 0.5f, 0));
@@ -69,6 +74,7 @@ public static class Scenes
 		gameManager.defaultGameData.levelDatas.Add(new LevelData { title = "Snowy Field", sceneName = "level_1" });
 		gameManager.defaultGameData.levelDatas.Add(new LevelData { title = "Frozen Lake", sceneName = "level_2" });
 		gameManager.defaultGameData.levelDatas.Add(new LevelData { title = "Sled Hill", sceneName = "level_3" });
+		gameManager.defaultGameData.levelDatas.Add(new LevelData { title = "Ice Castle", sceneName = "level_4" });
 
 		GameObject audio = Make("AudioManager", null, Vector3.zero);
 		AudioManager audioManager = audio.AddComponent<AudioManager>();
@@ -134,7 +140,7 @@ public static class Scenes
 		GameObject grid = Make("MenuGrid", null, Vector3.zero);
 		MenuGridController menuGrid = grid.AddComponent<MenuGridController>();
 		menuGrid.titleText = grid.AddComponent<Text>();
-		menuGrid.freeLevelCount = 2;
+		menuGrid.freeLevelCount = 3;
 	}
 
 	/// <summary>
@@ -180,16 +186,17 @@ public static class Scenes
 	private static void BuildLevel3()
 	{
 		GameObject room = Room("Level3");
-		GameObject sled = Make("Sled", room, new Vector3(0, 0, -20));
+		GameObject sled = Make("Sled", room, new Vector3(0, 0, -25));
 		sled.tag = "Character";
+		sled.transform.rotation = Quaternion.Euler(0, 180, 0);
 		sled.AddComponent<SphereCollider>().radius = 0.5f;
 		sled.AddComponent<Rigidbody>();
 		PlayerContainer sledContainer = sled.AddComponent<PlayerContainer>();
+		sledContainer.gameName = "Sled";
 		sledContainer.health = 1f;
-		sledContainer.speed = 2f;
-		sledContainer.translateTarget = Make("SledTarget", room, new Vector3(0, 0, -10)).transform;
+		sledContainer.translateTarget = Make("SledTarget", room, new Vector3(0, 0, -8)).transform;
 		Set(sledContainer, "_playerAnimatorType", PlayerAnimatorType.Vehicle);
-		AbstractPlayerContainer rider = Opponent(sled, "Rider", new Vector3(0, 0.5f, -20), 2f, NPCActionType.Attack, NPCActionType.Pause);
+		AbstractPlayerContainer rider = Opponent(sled, "Rider", new Vector3(0, 0.5f, 0), 2f, NPCActionType.Attack, NPCActionType.Pause);
 		rider.enemies.Add(GameManager.Instance.localPlayerContainer);
 	}
 
@@ -259,7 +266,7 @@ public static class Scenes
 		if (parent != null) {
 			go.transform.parent = parent.transform;
 		}
-		go.transform.position = position;
+		go.transform.localPosition = position;
 		return go;
 	}
 
