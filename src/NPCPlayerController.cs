@@ -41,97 +41,20 @@ public class NPCPlayerController : AbstractPlayerController
 		AddState(defaultState);
 
 		// With no enemy standing the action raises ActionCancel on the controller and the opponent
-		// waits instead; otherwise the pause gives the avatar time to turn before the throw.
-		IState findingEnemyState = new State(PlayerControllerStateType.FindingEnemy.ToString());
+		// waits instead; otherwise the pause gives the avatar time to turn, and ActionComplete leads
+		// on to the throw rather than back to Default.
+		IState findingEnemyState = AddMoveState(PlayerControllerStateType.FindingEnemy, PlayerControllerFindEnemyAction.Create(this));
 
 		findingEnemyState.AddTransition(PlayerControllerStateEventType.ActionComplete.ToString(), PlayerControllerStateType.Attacking.ToString());
 		findingEnemyState.AddTransition(PlayerControllerStateEventType.ActionCancel.ToString(), PlayerControllerStateType.Waiting.ToString());
-		findingEnemyState.AddTransition(PlayerControllerStateEventType.SleepRequest.ToString(), PlayerControllerStateType.Sleeping.ToString());
 
-		findingEnemyState.actionPlayer.AddAction(PlayerControllerFindEnemyAction.Create(this));
-		findingEnemyState.actionPlayer.AddAction(PauseAction.Create(actionDelay));
-		findingEnemyState.actionPlayer.AddAction(CallEventAction.Create(findingEnemyState, PlayerControllerStateEventType.ActionComplete.ToString()));
-
-		AddState(findingEnemyState);
-
-		IState attackingState = new State(PlayerControllerStateType.Attacking.ToString());
-
-		attackingState.AddTransition(PlayerControllerStateEventType.ActionComplete.ToString(), PlayerControllerStateType.Default.ToString());
-		attackingState.AddTransition(PlayerControllerStateEventType.SleepRequest.ToString(), PlayerControllerStateType.Sleeping.ToString());
-
-		attackingState.actionPlayer.AddAction(PlayerControllerAnimAction.Create(this, "Attack"));
-		attackingState.actionPlayer.AddAction(PauseAction.Create(actionDelay));
-		attackingState.actionPlayer.AddAction(CallEventAction.Create(attackingState, PlayerControllerStateEventType.ActionComplete.ToString()));
-
-		AddState(attackingState);
-
-		IState duckingState = new State(PlayerControllerStateType.Ducking.ToString());
-
-		duckingState.AddTransition(PlayerControllerStateEventType.ActionComplete.ToString(), PlayerControllerStateType.Default.ToString());
-		duckingState.AddTransition(PlayerControllerStateEventType.SleepRequest.ToString(), PlayerControllerStateType.Sleeping.ToString());
-
-		duckingState.actionPlayer.AddAction(PlayerControllerAnimAction.Create(this, "Duck"));
-		duckingState.actionPlayer.AddAction(PauseAction.Create(actionDelay));
-		duckingState.actionPlayer.AddAction(PlayerControllerAnimAction.Create(this, "Stand"));
-		duckingState.actionPlayer.AddAction(PauseAction.Create(actionDelay));
-		duckingState.actionPlayer.AddAction(CallEventAction.Create(duckingState, PlayerControllerStateEventType.ActionComplete.ToString()));
-
-		AddState(duckingState);
-
-		IState tauntingState = new State(PlayerControllerStateType.Taunting.ToString());
-
-		tauntingState.AddTransition(PlayerControllerStateEventType.ActionComplete.ToString(), PlayerControllerStateType.Default.ToString());
-		tauntingState.AddTransition(PlayerControllerStateEventType.SleepRequest.ToString(), PlayerControllerStateType.Sleeping.ToString());
-
-		tauntingState.actionPlayer.AddAction(PlayerControllerAnimAction.Create(this, "Taunt"));
-		tauntingState.actionPlayer.AddAction(PauseAction.Create(actionDelay));
-		tauntingState.actionPlayer.AddAction(PlayerControllerAnimAction.Create(this, "Stand"));
-		tauntingState.actionPlayer.AddAction(PauseAction.Create(actionDelay));
-		tauntingState.actionPlayer.AddAction(CallEventAction.Create(tauntingState, PlayerControllerStateEventType.ActionComplete.ToString()));
-
-		AddState(tauntingState);
-
-		IState jumpingState = new State(PlayerControllerStateType.Jumping.ToString());
-
-		jumpingState.AddTransition(PlayerControllerStateEventType.ActionComplete.ToString(), PlayerControllerStateType.Default.ToString());
-		jumpingState.AddTransition(PlayerControllerStateEventType.SleepRequest.ToString(), PlayerControllerStateType.Sleeping.ToString());
-
-		jumpingState.actionPlayer.AddAction(PauseAction.Create(actionDelay));
-		jumpingState.actionPlayer.AddAction(CallEventAction.Create(jumpingState, PlayerControllerStateEventType.ActionComplete.ToString()));
-
-		AddState(jumpingState);
-
-		IState movingState = new State(PlayerControllerStateType.Moving.ToString());
-
-		movingState.AddTransition(PlayerControllerStateEventType.ActionComplete.ToString(), PlayerControllerStateType.Default.ToString());
-		movingState.AddTransition(PlayerControllerStateEventType.SleepRequest.ToString(), PlayerControllerStateType.Sleeping.ToString());
-
-		movingState.actionPlayer.AddAction(PlayerControllerMoveToStationAction.Create(this));
-		movingState.actionPlayer.AddAction(PauseAction.Create(actionDelay));
-		movingState.actionPlayer.AddAction(CallEventAction.Create(movingState, PlayerControllerStateEventType.ActionComplete.ToString()));
-
-		AddState(movingState);
-
-		IState waitingState = new State(PlayerControllerStateType.Waiting.ToString());
-
-		waitingState.AddTransition(PlayerControllerStateEventType.ActionComplete.ToString(), PlayerControllerStateType.Default.ToString());
-		waitingState.AddTransition(PlayerControllerStateEventType.SleepRequest.ToString(), PlayerControllerStateType.Sleeping.ToString());
-
-		waitingState.actionPlayer.AddAction(PauseAction.Create(actionDelay));
-		waitingState.actionPlayer.AddAction(CallEventAction.Create(waitingState, PlayerControllerStateEventType.ActionComplete.ToString()));
-
-		AddState(waitingState);
-
-		IState waitingVisibleState = new State(PlayerControllerStateType.WaitingVisible.ToString());
-
-		waitingVisibleState.AddTransition(PlayerControllerStateEventType.ActionComplete.ToString(), PlayerControllerStateType.Default.ToString());
-		waitingVisibleState.AddTransition(PlayerControllerStateEventType.SleepRequest.ToString(), PlayerControllerStateType.Sleeping.ToString());
-
-		waitingVisibleState.actionPlayer.AddAction(PlayerControllerWaitVisibleAction.Create(this));
-		waitingVisibleState.actionPlayer.AddAction(PauseAction.Create(actionDelay));
-		waitingVisibleState.actionPlayer.AddAction(CallEventAction.Create(waitingVisibleState, PlayerControllerStateEventType.ActionComplete.ToString()));
-
-		AddState(waitingVisibleState);
+		AddMoveState(PlayerControllerStateType.Attacking, PlayerControllerAnimAction.Create(this, "Attack"));
+		AddMoveState(PlayerControllerStateType.Ducking, PlayerControllerAnimAction.Create(this, "Duck"), PauseAction.Create(actionDelay), PlayerControllerAnimAction.Create(this, "Stand"));
+		AddMoveState(PlayerControllerStateType.Taunting, PlayerControllerAnimAction.Create(this, "Taunt"), PauseAction.Create(actionDelay), PlayerControllerAnimAction.Create(this, "Stand"));
+		AddMoveState(PlayerControllerStateType.Jumping);
+		AddMoveState(PlayerControllerStateType.Moving, PlayerControllerMoveToStationAction.Create(this));
+		AddMoveState(PlayerControllerStateType.Waiting);
+		AddMoveState(PlayerControllerStateType.WaitingVisible, PlayerControllerWaitVisibleAction.Create(this));
 
 		// Sleeping has no actions; only AwakenRequest leaves it.
 		IState sleepingState = new State(PlayerControllerStateType.Sleeping.ToString());
@@ -141,5 +64,26 @@ public class NPCPlayerController : AbstractPlayerController
 		AddState(sleepingState);
 
 		_startStateType = defaultState.Name;
+	}
+
+	/// <summary>
+	/// A state that runs its actions, waits actionDelay and returns to Default for the next choice.
+	/// </summary>
+	private IState AddMoveState(PlayerControllerStateType type, params IAction[] actions)
+	{
+		IState state = new State(type.ToString());
+
+		state.AddTransition(PlayerControllerStateEventType.ActionComplete.ToString(), PlayerControllerStateType.Default.ToString());
+		state.AddTransition(PlayerControllerStateEventType.SleepRequest.ToString(), PlayerControllerStateType.Sleeping.ToString());
+
+		foreach(IAction action in actions)
+		{
+			state.actionPlayer.AddAction(action);
+		}
+		state.actionPlayer.AddAction(PauseAction.Create(actionDelay));
+		state.actionPlayer.AddAction(CallEventAction.Create(state, PlayerControllerStateEventType.ActionComplete.ToString()));
+
+		AddState(state);
+		return state;
 	}
 }

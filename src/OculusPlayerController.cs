@@ -2,49 +2,17 @@ using UnityEngine;
 
 /// <summary>
 /// The local player in a headset: the aim follows the gaze of the main camera, a touchpad tap
-/// (mouse button 0) throws. Asleep until the game sends AwakenRequest.
+/// (mouse button 0) throws.
 /// </summary>
-public class OculusPlayerController : AbstractPlayerController
+public class OculusPlayerController : LocalPlayerController
 {
 	protected override void SetControllerType()
 	{
 		_controllerType = PlayerControllerType.Oculus;
 	}
 
-	protected override void InitStateMachine()
+	protected override void UpdateInput()
 	{
-		IState sleepingState = new State(PlayerControllerStateType.Sleeping.ToString());
-
-		sleepingState.AddTransition(PlayerControllerStateEventType.AwakenRequest.ToString(), PlayerControllerStateType.Default.ToString());
-
-		AddState(sleepingState);
-
-		IState defaultState = new State(PlayerControllerStateType.Default.ToString());
-
-		defaultState.AddTransition(PlayerControllerStateEventType.SleepRequest.ToString(), PlayerControllerStateType.Sleeping.ToString());
-
-		AddState(defaultState);
-
-		_startStateType = sleepingState.Name;
-	}
-
-	/// <summary>
-	/// Input only counts in Default. Asleep, the vectors are held at zero so the aim stays put.
-	/// </summary>
-	private void Update()
-	{
-		if(playerContainer == null || playerAnimator == null)
-		{
-			return;
-		}
-
-		if(_currentState == null || _currentState.Name != PlayerControllerStateType.Default.ToString())
-		{
-			playerAnimator.SetRotateVector(Vector3.zero);
-			playerAnimator.SetTranslateVector(Vector3.zero);
-			return;
-		}
-
 		playerAnimator.SetRotateVector(GetGazeRotateVector());
 
 		if(Input.GetMouseButtonDown(0))
