@@ -110,6 +110,7 @@ public static class Scenes
 		GameObject pause = Make("PauseManager", null, Vector3.zero);
 		PauseManager pauseManager = pause.AddComponent<PauseManager>();
 		pauseManager.pauseMenu = Make("PauseMenu", pause, Vector3.zero);
+		pauseManager.pauseMenu.SetActive(false);
 
 		GameObject menu = Make("CardboardPlatformMenu", null, Vector3.zero);
 		CardboardPlatformMenu platformMenu = menu.AddComponent<CardboardPlatformMenu>();

@@ -16,8 +16,12 @@ public class HealthMeterController : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        // Only a drop in health refreshes the meter and plays a sound; a rise leaves lastHealth
-        // and the display unchanged.
+        // A rise (health reset for a new level or the menu) refreshes the meter silently; a drop
+        // refreshes it and plays a sound.
+        if (lastHealth < localPlayer.health) {
+            lastHealth = localPlayer.health;
+            SetActiveGameObject();
+        }
         if (lastHealth != localPlayer.health &&
             lastHealth > localPlayer.health) {
             lastHealth = localPlayer.health;
