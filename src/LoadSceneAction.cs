@@ -18,7 +18,7 @@ public class LoadSceneAction : AbstractAction
 
     private GameManager _gameManager;
     private string _sceneName;
-    private string _currentSceneName;
+    private Scene _currentScene;
 
     // ========= PROTECTED METHODS =========
     protected override void OnStart()
@@ -26,7 +26,7 @@ public class LoadSceneAction : AbstractAction
         // get current scene
         Scene currentScene = SceneManager.GetActiveScene();
         // Recorded before LoadScene so OnFixedUpdate can tell when the switch has happened.
-        _currentSceneName = currentScene.name;
+        _currentScene = currentScene;
 
         // destroy current playroom
         if (_gameManager.currentPlayroom) {
@@ -42,10 +42,11 @@ public class LoadSceneAction : AbstractAction
     /// </summary>
     protected override void OnFixedUpdate()
     {
+        // Compared as scenes, not names, so that loading the same scene again (the tutorial
+        // restarted) also ends the wait.
         Scene currentScene = SceneManager.GetActiveScene();
-        string currentName = currentScene.name;
 
-        if (currentName != _currentSceneName) {
+        if (currentScene != _currentScene) {
             // reset cardboard position
             GvrCardboardHelpers.Recenter();
 

@@ -21,7 +21,7 @@ namespace UnityEngine
         internal static double simTime, fixedTime;
         internal static float frameDelta = 1f / 60f, timeScale = 1f, fixedDelta = 0.02f;
         internal static bool inFixed, frameOpen, quitSent;
-        internal static int suspend;
+        internal static int suspend, sceneLoads;
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> components = new List<Component>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
@@ -67,7 +67,7 @@ namespace UnityEngine
             held.Clear(); pressed.Clear(); released.Clear(); down.Clear(); up.Clear();
             touching.Clear(); ignored.Clear(); output.Clear();
             frames = 0; simTime = 0; fixedTime = 0; frameDelta = 1f / 60f; timeScale = 1f; fixedDelta = 0.02f;
-            inFixed = false; frameOpen = false; quitSent = false; quitRequested = false; suspend = 0;
+            inFixed = false; frameOpen = false; quitSent = false; quitRequested = false; suspend = 0; sceneLoads = 0;
             activeScene = ""; pendingScene = null; xrDevice = ""; pendingXr = null; xrEnabled = false; dataPath = null;
             listenerVolume = 1f; targetFrameRate = -1; sleepTimeout = -2; rng = new System.Random(0);
             mousePending = Vector2.zero; mouseNow = Vector2.zero;
@@ -135,6 +135,7 @@ namespace UnityEngine
                 if (!g.destroyed && (object)g.transform.p == null && !g.keep) DestroyNow(g);
             }
             activeScene = name;
+            sceneLoads++;
             Print("[scene] " + name);
             // Built with Awake held back, then woken whole: Awake sees complete hierarchies.
             suspend++;

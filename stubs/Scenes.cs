@@ -4,11 +4,18 @@
 
 namespace UnityEngine.SceneManagement
 {
+    // Each load makes a new scene: as in Unity, a reloaded scene is not equal to the one before.
     public struct Scene
     {
         internal string sceneName;
+        internal int handle;
 
         public string name { get { return sceneName; } }
+
+        public static bool operator ==(Scene a, Scene b) { return a.handle == b.handle; }
+        public static bool operator !=(Scene a, Scene b) { return a.handle != b.handle; }
+        public override bool Equals(object other) { return other is Scene && ((Scene)other).handle == handle; }
+        public override int GetHashCode() { return handle; }
     }
 
     public static class SceneManager
@@ -17,6 +24,7 @@ namespace UnityEngine.SceneManagement
         {
             Scene scene = new Scene();
             scene.sceneName = Host.activeScene;
+            scene.handle = Host.sceneLoads;
             return scene;
         }
 

@@ -183,6 +183,18 @@ public class FlowTests
 		}
 	}
 
+	[Fact]
+	public void RestartInTheTutorialPlaysItAgain()
+	{
+		using (Game game = new Game()) {
+			game.WaitFor("[sound] Theme_002 (loop)");
+			game.Run("button CardboardPlatformMenu.NavRestartLevel");
+			game.WaitFor("[scene] tutorial", 5f);
+			game.WaitFor("[sound] Theme_002 (loop)", 3f);
+			Assert.Equal("TurorialState", game.State);
+		}
+	}
+
 	/// <summary>
 	/// CancelLevelState fades out (1 s), pauses 1 s and raises its event: the menu follows in game
 	/// time, on the tile of the level left.
