@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// A fade level, 1 black and 0 clear, that fadeIn moves to 0 and fadeOut to 1 over fadeTime
@@ -9,10 +8,6 @@ public class CameraFadeController : MonoBehaviour
 {
 	public float fadeTime = 1f;
 	public float fadeLevel = 1f;
-	/// <summary>
-	/// Optional; shown while the level is above 0.
-	/// </summary>
-	public RawImage fadeImage;
 
 	private float targetLevel;
 
@@ -24,7 +19,6 @@ public class CameraFadeController : MonoBehaviour
 	private void Awake()
 	{
 		targetLevel = fadeLevel;
-		ShowLevel();
 	}
 
 	private void Update()
@@ -35,7 +29,6 @@ public class CameraFadeController : MonoBehaviour
 		}
 		float step = fadeTime > 0 ? Time.deltaTime / fadeTime : 1f;
 		fadeLevel = Mathf.MoveTowards(fadeLevel, targetLevel, step);
-		ShowLevel();
 	}
 
 	public void fadeIn()
@@ -46,13 +39,5 @@ public class CameraFadeController : MonoBehaviour
 	public void fadeOut()
 	{
 		targetLevel = 1;
-	}
-
-	private void ShowLevel()
-	{
-		if(fadeImage != null)
-		{
-			fadeImage.enabled = fadeLevel > 0;
-		}
 	}
 }

@@ -10,13 +10,6 @@ public class TitleController : MonoBehaviour
 
 	public void SetText(string value)
 	{
-		if(text == null)
-		{
-			text = GetComponentInChildren<Text>();
-		}
-		if(text != null)
-		{
-			text.text = value;
-		}
+		text.text = value;
 	}
 }

@@ -23,16 +23,8 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value) { bools[name] = value; }
 
-        public bool GetBool(string name)
-        {
-            bool value;
-            bools.TryGetValue(name, out value);
-            return value;
-        }
-
-        // A trigger is a bool that stays set until reset (GetBool reads it, as in Unity).
+        // A trigger is a bool that stays set.
         public void SetTrigger(string name) { bools[name] = true; }
-        public void ResetTrigger(string name) { bools[name] = false; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(currentStateName); }
     }

@@ -212,10 +212,6 @@ namespace UnityEngine
         // Awake runs inside AddComponent when the object is active (not while a scene builds).
         public Component AddComponent(Type componentType)
         {
-            foreach (RequireComponent r in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-            {
-                if ((object)Find(r.type) == null) AddComponent(r.type);
-            }
             Component c = Host.Attach(this, (Component)Activator.CreateInstance(componentType, true));
             if (Host.suspend == 0 && activeInHierarchy) Host.Wake(c);
             return c;
@@ -329,7 +325,6 @@ namespace UnityEngine
 
         public Vector3 localPosition { get { return lp; } set { lp = value; } }
         public Quaternion localRotation { get { return lr; } set { lr = value; } }
-        public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
 
         public Vector3 position
         {
@@ -345,8 +340,6 @@ namespace UnityEngine
 
         public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
         public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
-        public Vector3 right { get { return rotation * Vector3.right; } }
-        public Vector3 up { get { return rotation * Vector3.up; } }
 
         public Transform parent { get { return p; } set { SetParent(value); } }
         public int childCount { get { return children.Count; } }
@@ -397,32 +390,9 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
 
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
-
     [AttributeUsage(AttributeTargets.Method, AllowMultiple = true)]
     public sealed class ContextMenu : Attribute
     {
         public ContextMenu(string itemName) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class TooltipAttribute : Attribute
-    {
-        public TooltipAttribute(string tooltip) { }
-    }
-
-    // AddComponent adds the required component first when it is missing, as Unity does.
-    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
-    public sealed class RequireComponent : Attribute
-    {
-        internal readonly Type type;
-        public RequireComponent(Type requiredComponent) { type = requiredComponent; }
     }
 }

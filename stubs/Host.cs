@@ -14,7 +14,6 @@ namespace UnityEngine
         public static List<string> output = new List<string>();
         public static bool quitRequested;
 
-        public static int frameCount { get { return frames; } }
         public static float time { get { return frames / 60f; } }
 
         internal static int frames;
@@ -44,8 +43,6 @@ namespace UnityEngine
             Console.Out.WriteLine(line);
             output.Add(line);
         }
-
-        public static void Seed(int seed) { rng = new System.Random(seed); }
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; }
 
@@ -366,7 +363,6 @@ namespace UnityEngine
         public static float fixedDeltaTime { get { return Host.fixedDelta; } set { Host.fixedDelta = value; } }
         public static float time { get { return (float)(Host.inFixed ? Host.fixedTime : Host.simTime); } }
         public static float timeScale { get { return Host.timeScale; } set { Host.timeScale = Math.Max(0f, value); } }
-        public static float unscaledDeltaTime { get { return 1f / 60f; } }
     }
 
     public enum KeyCode
@@ -382,9 +378,7 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return Host.held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return Host.down.Contains(key); }
         public static bool GetKeyUp(KeyCode key) { return Host.up.Contains(key); }
-        public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-        public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
         // Keys give -1, 0 or 1 with no smoothing; the mouse axes give the host's delta.
         public static float GetAxis(string axisName)
@@ -454,7 +448,5 @@ namespace UnityEngine
         {
             return minInclusive + (float)Host.rng.NextDouble() * (maxInclusive - minInclusive);
         }
-
-        public static float value { get { return (float)Host.rng.NextDouble(); } }
     }
 }
