@@ -60,9 +60,8 @@ public class AbstractPlayerContainer : AbstractPlayroomItem
         set
         {
             _playerControllerType = value;
-            // Only a controller of a different type is destroyed, yet a new one is always added,
-            // so setting the same type twice leaves the old component in place beside the new one.
-            if(playerController != null && playerController.controllerType != _playerControllerType)
+            // The old controller is destroyed whatever its type, as a new one is always added.
+            if(playerController != null)
             {
                 Destroy(playerController);
             }
@@ -80,8 +79,8 @@ public class AbstractPlayerContainer : AbstractPlayroomItem
         set
         {
             _playerAnimatorType = value;
-            // Same rule as the controller: a matching animator is kept but another is still added.
-            if(playerAnimator != null && playerAnimator.playerAnimatorType != _playerAnimatorType)
+            // Same rule as the controller: the old animator goes before another is added.
+            if(playerAnimator != null)
             {
                 Destroy(playerAnimator);
             }

@@ -56,7 +56,7 @@ public class CardboardPlatformMenu : MonoBehaviour
         }
         else if (GameManager.Instance.currentState.Name == GameManagerStateType.PlayLevelState.ToString())
         {
-            PauseManager.Instance.Pause();
+            ShowMenu(MenuType.PauseMenu);
         }
     }
 

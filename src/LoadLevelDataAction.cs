@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.Notifications;
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 
 /// <summary>
@@ -25,8 +26,18 @@ public class LoadLevelDataAction : AbstractAction
 		{
 			BinaryFormatter bf = new BinaryFormatter ();
 			FileStream file = File.Open (Application.persistentDataPath + "/userGameData.gd", FileMode.Open);
-			gameData = (GameData)bf.Deserialize(file);
-			file.Close();
+			try
+			{
+				gameData = (GameData)bf.Deserialize(file);
+			}
+			catch (SerializationException)
+			{
+				// A corrupt or unreadable file leaves gameData null, so the defaults load below.
+			}
+			finally
+			{
+				file.Close();
+			}
 		}
 		// If there was no game data to load, load the default game data.
 		if (gameData == null)

@@ -172,7 +172,7 @@ public class MonitorLevelAction : AbstractAction
         float scorePerTally = 3;
 
         // offense score
-        float effectivity = enemyHpCount / throwCount;
+        float effectivity = throwCount > 0 ? enemyHpCount / throwCount : 1;
         // Enemy hp per throw, over 0.5, clamped to [0.5, 1]; 6 hp with 8 throws gives 1.5, so 1;
         // with 20 throws, 0.6.
         float offenseScore = effectivity / 0.5f;

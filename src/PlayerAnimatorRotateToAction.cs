@@ -51,8 +51,8 @@ public class PlayerAnimatorRotateToAction : AbstractAction
         endRotation = Quaternion.AngleAxis(angle, Vector3.up);
 
 		startRotation = _playerAnimator.playerContainer.GetComponent<Rigidbody>().transform.rotation;
-		// Yaw difference in Euler degrees, not the shortest arc: 350 versus 10 gives 340.
-		distance = Mathf.Abs(startRotation.eulerAngles.y - endRotation.eulerAngles.y);
+		// Yaw difference along the shortest arc, the one the lerp takes: 350 versus 10 gives 20.
+		distance = Mathf.Abs(Mathf.DeltaAngle(startRotation.eulerAngles.y, endRotation.eulerAngles.y));
 
 		if (distance <= 0.001f) {
 			return;
@@ -112,7 +112,7 @@ public class PlayerAnimatorRotateToAction : AbstractAction
 
 		if (turnAudioSource == null || !turnAudioSource.isActiveAndEnabled)
 		{
-			if (_playerAnimator.playerContainer.soundWalk.Count > 0)
+			if (_playerAnimator.playerContainer.soundTurn.Count > 0)
 			{
 				turnAudioSource = AudioManager.PlayClipAsChild(_playerAnimator.playerContainer.soundTurn, _playerAnimator.playerContainer.transform);
 			}
@@ -131,8 +131,8 @@ public class PlayerAnimatorRotateToAction : AbstractAction
 			float x = 1.0f - (Mathf.Abs(2.0f * percentageComplete - 1.0f));
 
 			float speed = x;
-			// Sign shows the turn direction in Euler degrees, and the value peaks at ±1.5.
-			if (startRotation.eulerAngles.y > endRotation.eulerAngles.y) {
+			// Sign shows the turn direction along the shortest arc, and the value peaks at ±1.5.
+			if (Mathf.DeltaAngle(startRotation.eulerAngles.y, endRotation.eulerAngles.y) < 0) {
 				speed *= -1;
 			}
 

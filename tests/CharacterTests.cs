@@ -77,6 +77,29 @@ public class CharacterTests
 	}
 
 	/// <summary>
+	/// Behind the player and facing 60 degrees, the opponent turns to its enemy at about 354 the
+	/// short way, 66 degrees: down through 0, done in under a second.
+	/// </summary>
+	[Fact]
+	public void OpponentTurnsToItsEnemyTheShortWayAcrossZero()
+	{
+		using (Game game = new Game(returning: true)) {
+			game.Level("key Return");
+			AbstractPlayerContainer frosty = game.Character("Frosty");
+			((NPCPlayerController)frosty.playerController).actionDeck = new List<NPCActionType> { NPCActionType.Pause };
+			frosty.playerController.SetState("Default");
+			Animator animator = frosty.playerAnimator.animator = frosty.gameObject.AddComponent<Animator>();
+			game.Run("wait 1");
+			frosty.transform.position = new Vector3(-0.5f, 0f, 5f);
+			frosty.transform.rotation = Quaternion.Euler(0f, 60f, 0f);
+			game.Run("wait 0.3");
+			Assert.True(animator.GetFloat("rotateSpeed") < 0f);
+			game.Run("wait 0.5");
+			Assert.InRange(frosty.transform.eulerAngles.y, 353f, 355f);
+		}
+	}
+
+	/// <summary>
 	/// Asleep until the tutorial wakes the player, then each controller turns the aim about 30
 	/// degrees to the right and throws.
 	/// </summary>

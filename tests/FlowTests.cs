@@ -151,22 +151,30 @@ public class FlowTests
 		}
 	}
 
+	/// <summary>
+	/// Escape in a level opens the pause menu in 2D; Escape again closes it, unpaused, back in VR.
+	/// </summary>
 	[Fact]
-	public void EscapeInALevelStopsGameTimeUntilUnpause()
+	public void EscapeInALevelStopsGameTimeUntilEscapeAgain()
 	{
 		using (Game game = new Game(returning: true)) {
 			game.Level("key Return");
 			AbstractPlayerController frosty = game.Character("Frosty").playerController;
+			CardboardPlatformMenu menu = Object.FindObjectOfType<CardboardPlatformMenu>();
 			// The start menu, still open, would take Escape to quit.
 			game.Run("button CardboardPlatformMenu.ExitMenu; wait 0.1; key Escape");
 			Assert.Equal(0f, Time.timeScale);
 			Assert.True(PauseManager.Instance.pauseMenu.activeSelf);
+			Assert.True(menu.pauseMenu.activeSelf);
 			IState paused = frosty.currentState;
 			game.Run("wait 5");
 			Assert.Same(paused, frosty.currentState);
+			Assert.False(XRSettings.enabled);
 			Assert.DoesNotContain("[sound] Throw_01", game.Lines);
-			game.Run("button PauseManager.Unpause; wait 3");
+			game.Run("key Escape; wait 3");
 			Assert.False(PauseManager.Instance.pauseMenu.activeSelf);
+			Assert.False(menu.pauseMenu.activeSelf);
+			Assert.True(XRSettings.enabled);
 			Assert.Contains("[sound] Throw_01", game.Lines);
 		}
 	}
