@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Notifications;
 
 /// <summary>
 /// Audio fade action.

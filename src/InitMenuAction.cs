@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Notifications;
 using UnityEngine.SceneManagement;
 
 /// <summary>

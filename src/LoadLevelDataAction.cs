@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Notifications;
 using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;

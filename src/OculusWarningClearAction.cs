@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Notifications;
 
 /// <summary>
 /// Oculus warning clear action.

@@ -1,6 +1,6 @@
 // Stand-in for Unity (UnityEngine.SceneManagement, UnityEngine.XR, and the UnityEngine.Assertions
-// and UnityEngine.Notifications namespaces the game's files name in using lines). Scenes are
-// builders registered with Host.RegisterScene.
+// namespace a game file names in a using line). Scenes are builders registered with
+// Host.RegisterScene.
 
 namespace UnityEngine.SceneManagement
 {
@@ -56,9 +56,4 @@ namespace UnityEngine.XR
 namespace UnityEngine.Assertions
 {
     internal class AssertionsNamespace { }
-}
-
-namespace UnityEngine.Notifications
-{
-    internal class NotificationsNamespace { }
 }
