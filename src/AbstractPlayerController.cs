@@ -65,9 +65,9 @@ public class AbstractPlayerController: MonoBehaviour, IStateManager, IEventHandl
 	/// </summary>
 	public virtual void OnDestroy()
 	{
-		foreach(KeyValuePair<string, IState> kvp in (Dictionary<string, IState>)stateDictionary)
+		foreach(KeyValuePair<string, IState> kvp in stateDictionary)
 		{
-			IState state = (IState)kvp.Value;
+			IState state = kvp.Value;
 			state.Destroy();
 		}
 		
@@ -115,7 +115,7 @@ public class AbstractPlayerController: MonoBehaviour, IStateManager, IEventHandl
 	{
 		if(stateDictionary.ContainsKey(stateType))
 		{
-			IState newState = (IState)stateDictionary[stateType];
+			IState newState = stateDictionary[stateType];
 			
 			if(_currentState != newState)
 			{

@@ -33,7 +33,7 @@ public class MonitorMenuGameOverAction : AbstractAction
 
 	#endregion
 
-	#region showdown handlers
+	#region event handlers
 
 	private void ClickHandler(object sender, EventArgs e)
 	{

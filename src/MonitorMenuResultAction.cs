@@ -33,7 +33,7 @@ public class MonitorMenuResultAction : AbstractAction
 
 	#endregion
 
-	#region showdown handlers
+	#region event handlers
 
 	private void CompleteHandler(object sender, EventArgs e)
 	{

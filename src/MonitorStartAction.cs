@@ -30,7 +30,7 @@ public class MonitorStartAction : AbstractAction
 
 	#endregion
 
-	#region showdown handlers
+	#region event handlers
 
 	void ProjectileHitHandler (GameObject sender, GameObject collided)
 	{

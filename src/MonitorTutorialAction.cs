@@ -73,7 +73,7 @@ public class MonitorTutorialAction : AbstractAction
 
 	#endregion
 
-	#region showdown handlers
+	#region event handlers
 
 	void ProjectileHitHandler (GameObject sender, GameObject collided)
 	{

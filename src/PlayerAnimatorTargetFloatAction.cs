@@ -18,7 +18,7 @@ public class PlayerAnimatorTargetFloatAction:AbstractAction
 	protected override void OnStart ()
 	{
 		// With no animator the wait ends at once rather than stalling the state.
-		if(_playerAnimator.animator == false)
+		if(!_playerAnimator.animator)
 		{
 			Stop();
 			return;

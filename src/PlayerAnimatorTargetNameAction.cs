@@ -14,7 +14,7 @@ public class PlayerAnimatorTargetNameAction:AbstractAction
 
 	protected override void OnStart ()
 	{
-		if(_playerAnimator.animator == false)
+		if(!_playerAnimator.animator)
 		{
 			Stop();
 			return;

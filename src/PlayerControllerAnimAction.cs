@@ -14,7 +14,7 @@ public class PlayerControllerAnimAction:AbstractAction
 	/// </summary>
 	protected override void OnStart ()
 	{
-		if(_playerController == false || _playerController.playerAnimator == false)
+		if(!_playerController || !_playerController.playerAnimator)
 		{
 			Stop();
 			return;
