@@ -71,8 +71,7 @@ public class AbstractPlayerAnimator : MonoBehaviour, IStateManager
 		// forwarding method below then does nothing.
 		get {
 			if (_currentState == null) return null;
-			PlayerAnimatorState playerAnimatorState = _currentState as PlayerAnimatorState;
-			return playerAnimatorState;
+			return _currentState as PlayerAnimatorState;
 		}
 	}
 

@@ -24,9 +24,8 @@ public class LoadSceneAction : AbstractAction
     protected override void OnStart()
     {
         // get current scene
-        Scene currentScene = SceneManager.GetActiveScene();
         // Recorded before LoadScene so OnFixedUpdate can tell when the switch has happened.
-        _currentScene = currentScene;
+        _currentScene = SceneManager.GetActiveScene();
 
         // destroy current playroom
         if (_gameManager.currentPlayroom) {

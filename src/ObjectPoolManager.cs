@@ -1,6 +1,6 @@
 using UnityEngine;
 // I have followed Unity recommendations and this is a singleton, i'm sure there is a better way to do this
-// but judging by how much1 time it has cost me already :'( let's go for the object pool
+// but judging by how much time it has cost me already :'( let's go for the object pool
 public class ObjectPoolManager : MonoBehaviour
 {
     /// <summary>

@@ -128,9 +128,7 @@ public class PlayerAnimatorRotateToAction : AbstractAction
 			}
 
 			// Triangle curve: 0 at the start and end, 1 halfway; at 0.25 it gives 0.5.
-			float x = 1.0f - (Mathf.Abs(2.0f * percentageComplete - 1.0f));
-
-			float speed = x;
+			float speed = 1.0f - (Mathf.Abs(2.0f * percentageComplete - 1.0f));
 			// Sign shows the turn direction along the shortest arc, and the value peaks at ±1.5.
 			if (Mathf.DeltaAngle(startRotation.eulerAngles.y, endRotation.eulerAngles.y) < 0) {
 				speed *= -1;

@@ -48,15 +48,13 @@ public class PlayerAnimatorSledMoveAction:AbstractAction
 		Vector3 origin = _playerAnimator.playerContainer.transform.position;
 		Vector3 target = targetTransform.position;
 
-		Quaternion targetRotation;
-		
 		Vector3 dir = target - origin;
 		// Atan2 uses z then x, and the sign flip plus the 90 degree offset turn that into a yaw
 		// about the up axis. For example, a target straight along +x gives 0, then -90.
 		float angle = Mathf.Atan2(dir.z, dir.x)*-Mathf.Rad2Deg;
 		
 		angle -= 90f;
-		targetRotation = Quaternion.AngleAxis(angle, Vector3.up);
+		Quaternion targetRotation = Quaternion.AngleAxis(angle, Vector3.up);
 
 		Rigidbody body = _playerAnimator.playerContainer.GetComponent<Rigidbody>();
 

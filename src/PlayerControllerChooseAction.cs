@@ -51,9 +51,7 @@ public class PlayerControllerChooseAction:AbstractAction
 				//Copy whole actions, until Random type found again
 				List<NPCActionType> actions = new List<NPCActionType>();
 				
-				int i = 0;
-				
-				i = _playerController.actionDeckIndex + 1;
+				int i = _playerController.actionDeckIndex + 1;
 				
 				// A Random entry opens a group that runs up to the next Random entry or the end of
 				// the deck. One entry in the group is chosen at random.

@@ -32,9 +32,9 @@ public class Playroom : AbstractPlayroomItem
 
 		// Includes this object and every descendant. The check below drops items on the room's own
 		// object.
-		AbstractPlayroomItem[] apri = GetComponentsInChildren<AbstractPlayroomItem>();
+		AbstractPlayroomItem[] playroomItems = GetComponentsInChildren<AbstractPlayroomItem>();
 		
-		foreach(AbstractPlayroomItem a in apri)
+		foreach(AbstractPlayroomItem a in playroomItems)
 		{
 			if(a.gameObject != gameObject)
 			{
