@@ -2,9 +2,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The state and action framework, playroom items and the other actions (jobs 16 and 18). The
-/// framework's states run on the local player's container, an IStateManager of the game with no
-/// states of its own, and show their progress with the player's sounds.
+/// The state and action framework, playroom items and the other actions. The framework's states
+/// run on the local player's container, an IStateManager of the game with no states of its own,
+/// and show their progress with the player's sounds.
 /// </summary>
 public class ActionTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Opponents, the local player, the sled, snowballs and the HUD (jobs 9-12 and 14).
+/// Opponents, the local player, the sled, snowballs and the HUD .
 /// </summary>
 public class CharacterTests
 {

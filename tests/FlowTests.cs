@@ -6,7 +6,7 @@ using Xunit;
 
 /// <summary>
 /// The GameManager flow: start, tutorial, menu, levels, results, game over, back and pause, fades
-/// and saved data (jobs 1-8, 15 and 17).
+/// and saved data.
 /// </summary>
 public class FlowTests
 {

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// AudioManager's clips, sources and volume, and AudioFadeAction (job 13).
+/// AudioManager's clips, sources and volume, and AudioFadeAction.
 /// </summary>
 public class SoundTests
 {
